@@ -70,12 +70,12 @@ public class Title : MonoBehaviour
 
     public void MissionsIn()
     {
-        
+        missionsPanelAnim.Play("MissionsIn");
     }
 
     public void MissionsOut()
     {
-
+        missionsPanelAnim.Play("MissionsOut");
     }
 
     /// <summary>

@@ -1,0 +1,6 @@
+/// <summary>
+/// An edge of a triangulation, as split in an EdgeHit.
+/// </summary>
+public class Edge
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Mission1 : MonoBehaviour
+{
+	public static bool vanEnd;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MoneyScript : MonoBehaviour
+{
+	public int moneyValue;
+}
