@@ -73,7 +73,12 @@ public class GameTests
 		title.GraphicsOut();
 		title.MissionsIn();
 		Assert.Equal(("GraphicsOut", "MissionsIn"), (title.graphicsPanelAnim.playedState, title.missionsPanelAnim.playedState));
-		title.Play();
+	}
+
+	[Fact]
+	public void PlayLoadsLevel1()
+	{
+		StartTitle().Play();
 		Assert.Equal(1, Application.loadedLevel);
 	}
 
