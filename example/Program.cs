@@ -4,6 +4,7 @@ using UnityEngine;
 // saying after each step what changed.
 void Say(string line) { System.Console.WriteLine("== " + line); }
 bool Shown(string name) { return GameObject.Find(name) != null; }
+string Savings() { return "total " + GameManager.money + ", saved " + PlayerPrefs.GetInt("Money") + ", pickup left " + Shown("Money(Clone)"); }
 
 Application.LoadLevel(0);
 Title title = Scenes.TitleScene();
@@ -54,13 +55,13 @@ Say("by the vehicle: enter button shown " + shooter.enterVehicleBtn.activeSelf +
 Level1.Trigger(level.player, "OnTriggerExit", level.vehicle);
 Say("away: enter button shown " + shooter.enterVehicleBtn.activeSelf + ", GameManager.vehicle set " + (GameManager.vehicle != null));
 Level1.Trigger(level.player, "OnTriggerEnter", level.Money());
-Say("money picked up: total " + GameManager.money + ", saved " + PlayerPrefs.GetInt("Money") + ", pickup left " + Shown("Money(Clone)"));
+Say("money picked up: " + Savings());
 Level1.Trigger(level.player, "OnTriggerEnter", level.mission);
 Say("mission dialog open " + shooter.missionManager.missionDialog.activeSelf + ": " + shooter.missionManager.missionNameText.text + ", missionStart " + MissionManager.missionStart);
 Level1.Trigger(level.driverTrigger, "OnTriggerStay", level.vehicle);
 Say("vehicle in the driver's trigger: tag " + level.vehicle.tag + ", GameManager.vehicle " + GameManager.vehicle.name);
 Level1.Trigger(level.driverTrigger, "OnTriggerStay", level.Money());
-Say("vehicle picked up money: total " + GameManager.money + ", saved " + PlayerPrefs.GetInt("Money") + ", pickup left " + Shown("Money(Clone)"));
+Say("vehicle picked up money: " + Savings());
 Level1.Trigger(level.driverTrigger, "OnTriggerExit", level.vehicle);
 Say("vehicle left the trigger: tag " + level.vehicle.tag);
 Level1.Collide(level.van, level.vanEnd);

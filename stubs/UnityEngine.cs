@@ -204,7 +204,7 @@ namespace UnityEngine
 					}
 					exit = MathF.Min(exit, MathF.Max(t1, t2));
 				}
-				// No face entered: the ray starts inside the box, and does not hit it.
+				// No face entered ahead: the ray starts inside the box, or the box is behind it; no hit.
 				if (face < 0 || enter > exit)
 					continue;
 				N.Vector3 normal = default;
