@@ -34,8 +34,8 @@ public class SocialPlug : MonoBehaviour
 			intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string>
 			("EXTRA_TEXT"), "Become the Gangsta! Play '" + AppName + 
 				"' on Google Play https://play.google.com/store/apps/details?id=" + AndroidBundleID);
-			// The type is declared as a JPEG, but only the text extra is attached.
-			intentObject.Call<AndroidJavaObject> ("setType", "image/jpeg");
+			// Only the text extra is attached, so the type is plain text.
+			intentObject.Call<AndroidJavaObject> ("setType", "text/plain");
 			AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 			// The intent must be started from Unity's current Android activity.
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");

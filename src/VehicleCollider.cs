@@ -13,8 +13,8 @@ public class VehicleCollider : MonoBehaviour
     }
 
     /// <summary>
-    /// While inside, a touching vehicle is retagged Player; OnTriggerExit restores Vehicle for
-    /// whatever leaves.
+    /// While inside, a touching vehicle is retagged Player; OnTriggerExit restores Vehicle when
+    /// that vehicle leaves.
     /// </summary>
     void OnTriggerStay(Collider col)
     {
@@ -38,7 +38,9 @@ public class VehicleCollider : MonoBehaviour
 
     void OnTriggerExit(Collider col)
     {
-        // Retags the root of any collider that exits, not only vehicles.
+        // Only the current vehicle, on leaving, is retagged Vehicle and let go.
+        if (col.transform.root.gameObject != GameManager.vehicle)
+            return;
         col.transform.root.tag = "Vehicle";   
         GameManager.vehicle = null;
     }

@@ -236,8 +236,10 @@ public class GameTests
 		Assert.True(level.vehicle.tag == "Player" && GameManager.vehicle == level.vehicle);
 		Level1.Trigger(level.driverTrigger, "OnTriggerStay", level.Money());
 		Assert.Equal(50, PlayerPrefs.GetInt("Money"));
+		Level1.Trigger(level.driverTrigger, "OnTriggerExit", level.wall);
+		Assert.True(level.wall.tag == "Untagged" && GameManager.vehicle == level.vehicle);
 		Level1.Trigger(level.driverTrigger, "OnTriggerExit", level.vehicle);
-		Assert.Equal("Vehicle", level.vehicle.tag);
+		Assert.True(level.vehicle.tag == "Vehicle" && GameManager.vehicle == null);
 	}
 
 	[Fact]
