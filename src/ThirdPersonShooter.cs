@@ -124,10 +124,10 @@ public class ThirdPersonShooter : MonoBehaviour
 
         Debug.Log("Hit: " + hit.transform.name + "Tag= "+ hit.transform.tag);
 
-        bulletLineClone = Instantiate(bulletLinePrefab, bulletSpawnPoint.position, bulletSpawnPoint.rotation) as GameObject;
-        muzzleFlashClone = Instantiate(muzzleFlashPrefab, bulletSpawnPoint.position, bulletSpawnPoint.rotation) as GameObject;
-        cartridgeClone = Instantiate(cartridgePrefab, cartridgeSpawnPoint.position, cartridgeSpawnPoint.rotation) as GameObject;
-        bulletSoundClone = Instantiate(bulletSoundPrefab, bulletSpawnPoint.position, bulletSpawnPoint.rotation) as GameObject;
+        bulletLineClone = Instantiate(bulletLinePrefab, bulletSpawnPoint.position, bulletSpawnPoint.rotation);
+        muzzleFlashClone = Instantiate(muzzleFlashPrefab, bulletSpawnPoint.position, bulletSpawnPoint.rotation);
+        cartridgeClone = Instantiate(cartridgePrefab, cartridgeSpawnPoint.position, cartridgeSpawnPoint.rotation);
+        bulletSoundClone = Instantiate(bulletSoundPrefab, bulletSpawnPoint.position, bulletSpawnPoint.rotation);
 
 		// Police are matched on the root tag and their root Animator is used, while enemies are
 		// matched on the hit transform's own tag and Animator.
@@ -144,7 +144,7 @@ public class ThirdPersonShooter : MonoBehaviour
 				deathType = 3;
 			}
 
-            gameManager.GetComponent<GameManager>().spawnCount -= 1;
+            gameManager.spawnCount -= 1;
 			Debug.Log ("Police Hit");
 			// Zeroing layers 1 and 2 lets the base-layer death animation play unblended.
 			hit.transform.root.GetComponent<Animator> ().SetLayerWeight (1, 0);
@@ -163,7 +163,7 @@ public class ThirdPersonShooter : MonoBehaviour
 				deathType = 3;
 			}
 
-            gameManager.GetComponent<GameManager>().spawnCount -= 1;
+            gameManager.spawnCount -= 1;
 			Debug.Log ("Enemy Hit");
 			hit.transform.GetComponent<Animator> ().SetLayerWeight (1, 0);
 			hit.transform.GetComponent<Animator> ().SetLayerWeight (2, 0);
@@ -173,7 +173,7 @@ public class ThirdPersonShooter : MonoBehaviour
 		else
 		{
 			Debug.Log ("Missed");
-            bulletHoleClone = Instantiate(bulletHolePrefab, hit.point, rotation) as GameObject;
+            bulletHoleClone = Instantiate(bulletHolePrefab, hit.point, rotation);
             // Parenting keeps the hole attached if the hit object moves.
             bulletHoleClone.transform.parent = hit.transform;
         }
