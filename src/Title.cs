@@ -42,7 +42,7 @@ public class Title : MonoBehaviour
             // New players start with 100 money.
             PlayerPrefs.SetInt("Money",100);
         }
-        moneyText.text = string.Empty + PlayerPrefs.GetInt("Money");
+        moneyText.text = PlayerPrefs.GetInt("Money").ToString();
 
 
 	}
